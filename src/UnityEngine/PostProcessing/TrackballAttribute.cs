@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace UnityEngine.PostProcessing
+{
+    /// <summary>
+    /// Property attribute that stores a method name as a string.
+    /// </summary>
+    public sealed class TrackballAttribute : PropertyAttribute
+    {
+        public readonly string method;
+
+        public TrackballAttribute(string method)
+        {
+            this.method = method;
+        }
+    }
+}
