@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -9,6 +10,11 @@ using UnityEngine.UI;
 /// <summary>The engine's part: runs frames, feeds typed commands as input, and shows the reminder panel.</summary>
 public class Host
 {
+    static readonly Dictionary<string, KeyCode> keys = new Dictionary<string, KeyCode>
+    {
+        ["w"] = KeyCode.W, ["a"] = KeyCode.A, ["s"] = KeyCode.S, ["d"] = KeyCode.D,
+        ["q"] = KeyCode.Q, ["e"] = KeyCode.E, ["f"] = KeyCode.F, ["esc"] = KeyCode.Escape,
+    };
     readonly UIManager ui;
     string shown;
 
@@ -52,8 +58,6 @@ public class Host
     public bool Run(string line)
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        var keys = "wasdqef".ToDictionary(c => c.ToString(), c => (KeyCode)Enum.Parse(typeof(KeyCode), c.ToString().ToUpper()));
-        keys["esc"] = KeyCode.Escape;
         float Number(int i) => float.Parse(words[i], CultureInfo.InvariantCulture);
         switch (words.Length == 0 ? "" : words[0])
         {
@@ -105,8 +109,11 @@ public class Host
             if (t.localScale != Vector3.one) line += " scale " + t.localScale;
             if (o.GetComponent<Text>() is Text text) line += $" text \"{text.text}\"";
             if (o.GetComponent<Image>() is Image image) line += $" image {image.sprite?.name} {image.color}";
-            if (o.GetComponent<Renderer>()?.material is Material m && m.color.a != 1) line += " alpha " + m.color.a;
-            if (o.GetComponent<Renderer>()?.material is Material mv && mv.GetFloat(motion) != 0) line += " _MotionAmount " + mv.GetFloat(motion);
+            if (o.GetComponent<Renderer>()?.material is Material m)
+            {
+                if (m.color.a != 1) line += " alpha " + m.color.a;
+                if (m.GetFloat(motion) != 0) line += " _MotionAmount " + m.GetFloat(motion);
+            }
             if (o.GetComponent<Outline>()?.enabled == true) line += " outline on";
             Console.WriteLine(line);
         }
