@@ -1,6 +1,4 @@
-using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class PuzzleTests : SceneTest
@@ -122,7 +120,6 @@ public class PuzzleTests : SceneTest
         Assert.Equal(ui.outScreenPos, ui.remindPanel.position);
     }
 
-    static GameObject[] Bullets() => SceneManager.GetActiveObjects().Where(o => o.tag == "bullet").ToArray();
 
     [Fact]
     public void GunPickupThenTheMatchingBulletOpensTheReceiver()
@@ -143,7 +140,7 @@ public class PuzzleTests : SceneTest
         Assert.True(player.canUseGun && gun == null);
         Press(KeyCode.F);
         Assert.True(block == null);
-        Assert.Empty(Bullets());
+        Assert.Empty(Active("Bullet"));
     }
 
     [Fact]
@@ -161,9 +158,9 @@ public class PuzzleTests : SceneTest
         host.Frame();
         Input.PressKey(KeyCode.F);
         host.Frame();
-        Assert.Single(Bullets());
+        Assert.Single(Active("Bullet"));
         host.Settle();
-        Assert.Empty(Bullets());
+        Assert.Empty(Active("Bullet"));
         Assert.True(block != null);
     }
 }

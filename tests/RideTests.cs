@@ -1,6 +1,4 @@
-using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class RideTests : SceneTest
@@ -113,7 +111,6 @@ public class RideTests : SceneTest
         Assert.True(Player.Instance.canMove);
     }
 
-    static GameObject[] Bubbles() => SceneManager.GetActiveObjects().Where(o => o.name.StartsWith("Bubble")).ToArray();
 
     [Fact]
     public void GeneratorReplacesTheLastBubbleOneCellAheadOfTheBottom()
@@ -129,7 +126,7 @@ public class RideTests : SceneTest
         Assert.Equal(2, player.lastBubble.GetComponent<Cloud>().weight);
         Press(KeyCode.D);
         Press(KeyCode.E);
-        Assert.Equal(At(2, 1, 1), Assert.Single(Bubbles()).transform.position);
+        Assert.Equal(At(2, 1, 1), Assert.Single(Active("Bubble")).transform.position);
     }
 
     [Fact]
@@ -142,10 +139,10 @@ public class RideTests : SceneTest
 
         Press(KeyCode.D);
         Press(KeyCode.E);
-        Assert.Single(Bubbles());
+        Assert.Single(Active("Bubble"));
         Press(KeyCode.A);
         Press(KeyCode.W);
         Press(KeyCode.E);
-        Assert.Empty(Bubbles());
+        Assert.Empty(Active("Bubble"));
     }
 }

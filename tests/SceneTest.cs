@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -31,4 +32,7 @@ public abstract class SceneTest : IDisposable
     }
 
     protected void Press(KeyCode key) => host.Press(key);
+
+    /// <summary>The active objects whose name holds the given part, such as clones of a prefab.</summary>
+    protected static GameObject[] Active(string part) => SceneManager.GetActiveObjects().Where(o => o.name.Contains(part)).ToArray();
 }
