@@ -22,12 +22,8 @@ public class CameraBlock : MonoBehaviour
         Debug.DrawLine(player.transform.position, transform.position, Color.red);
         RaycastHit hit;
 
-        if (Physics.Linecast(transform.position, player.transform.position, out hit))
+        if (Physics.Linecast(transform.position, player.transform.position, out hit) && hit.collider.tag == "wall")
         {
-            if(hit.collider.tag != "wall")
-            {
-                return;
-            }
             // Restore the previous wall before fading the new one. If the same wall is hit again,
             // it is reset and faded again in the same frame.
             if(last_obj != null)
@@ -60,7 +56,7 @@ public class CameraBlock : MonoBehaviour
         }
         else
         {
-            // Nothing lies between the camera and the block, so the last faded wall gets full
+            // No wall lies between the camera and the block, so the last faded wall gets full
             // opacity back.
             if(last_obj != null && last_obj.GetComponent<Renderer>() != null)
             {

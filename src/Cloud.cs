@@ -45,15 +45,7 @@ public class Cloud : MonoBehaviour
             Collider[] col=Physics.OverlapSphere(transform.position+new Vector3(0,i),0.1f);
             if(col.Length!=0 && col[0].tag != "wall"){
                 body.Add(col[0].transform);
-                // Both branches reject the stack, so a weight of 2 with a two-segment stack passes
-                // only when the second probe finds nothing and the loop breaks.
                 if(body.Count>weight){
-                    EventHandler.UpdateReminderText("大小不匹配...", hintTxtCol, 3);
-                    body.Clear();
-                    flag=true;
-                    Player.Instance.canMove=true;
-                    return;
-                }else if(body.Count<weight){
                     EventHandler.UpdateReminderText("大小不匹配...", hintTxtCol, 3);
                     body.Clear();
                     flag=true;
@@ -63,6 +55,13 @@ public class Cloud : MonoBehaviour
             }else{
                 break;
             }
+        }
+        if(body.Count<weight){
+            EventHandler.UpdateReminderText("大小不匹配...", hintTxtCol, 3);
+            body.Clear();
+            flag=true;
+            Player.Instance.canMove=true;
+            return;
         }
         StartCoroutine(IFloat(isFloatingUp));
     }
@@ -75,7 +74,7 @@ public class Cloud : MonoBehaviour
             flag=false;
             return;
         }
-        if(!canFloat || other.tag=="pet"){
+        if(!canFloat || other.tag!="seg"){
             return;
         }
         print("exit");

@@ -49,16 +49,17 @@ public class Elevator : MonoBehaviour
                     flag=true;
                     Player.Instance.canMove=true;
                     return;
-                }else if(body.Count<weight){
-                    EventHandler.UpdateReminderText("大小不匹配...", hintTxtCol, 3);
-                    body.Clear();
-                    flag=true;
-                    Player.Instance.canMove=true;
-                    return;
                 }
             }else{
                 break;
             }
+        }
+        if(body.Count<weight){
+            EventHandler.UpdateReminderText("大小不匹配...", hintTxtCol, 3);
+            body.Clear();
+            flag=true;
+            Player.Instance.canMove=true;
+            return;
         }
         StartCoroutine(IFloat(isFloatingUp));
     }
@@ -68,6 +69,9 @@ public class Elevator : MonoBehaviour
         if(flag){
             EventHandler.HideReminderText();
             flag=false;
+            return;
+        }
+        if(!canFloat){
             return;
         }
         body.Clear();

@@ -22,7 +22,8 @@ public class Get_Pet_Event : MonoBehaviour
     }
 
     /// <summary>
-    /// The second wait is timeInterval/2, so with 2 s the pet joins 3 s after entry.
+    /// The second wait is timeInterval/2 and the pet's two steps are 0.5 s apart, so with 2 s the
+    /// pet joins 3.5 s after entry.
     /// </summary>
     IEnumerator Communication(float timeInterval)
     {
@@ -34,6 +35,7 @@ public class Get_Pet_Event : MonoBehaviour
         yield return new WaitForSeconds(timeInterval/2);
 
         pet.CheckMove(Vector3.forward);
+        yield return new WaitForSeconds(0.5f);
         pet.transform.rotation = Quaternion.LookRotation(Vector3.left);
 
         pet.CheckMove(Vector3.left);        //加入队伍动画

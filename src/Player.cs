@@ -84,6 +84,7 @@ public class Player : MonoBehaviour
         }
         //bubble_gen
         if(canControl && canUseBubbleGenerator && Input.GetKeyDown(KeyCode.E)){
+            RotateWholeBody(direction);
             // Only one generated bubble exists; the old one is removed even when the new spawn is
             // blocked.
             Destroy(lastBubble);

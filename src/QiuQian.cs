@@ -16,6 +16,6 @@ public class QiuQian : MonoBehaviour
     void Update()
     {
         time+=Time.deltaTime;
-        transform.localEulerAngles=new Vector3(flyHeight*Mathf.Sin(flyT*time),0,0);
+        transform.localEulerAngles=oir+new Vector3(flyHeight*Mathf.Sin(flyT*time),0,0);
     }
 }

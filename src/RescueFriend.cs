@@ -19,6 +19,7 @@ public class RescueFriend : MonoBehaviour
         {
             float timeInterval = 2f;
             StartCoroutine(Communication(timeInterval));
+            GetComponent<Collider>().enabled = false;
         }
     }
 

@@ -15,6 +15,7 @@ public class StartEvent : MonoBehaviour
         {
             float timeInterval = 2f;
             StartCoroutine(Communication(timeInterval));
+            GetComponent<Collider>().enabled = false;
         }
     }
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Drops the whole stack down height units when something other than the companion enters.
+/// Drops the whole stack down height units when a segment enters.
 /// </summary>
 public class Waterfall : MonoBehaviour
 {
@@ -16,7 +16,7 @@ public class Waterfall : MonoBehaviour
     }
 
     private void OnTriggerEnter(Collider other) {
-        if(!canDrop || other.tag=="pet"){
+        if(!canDrop || other.tag!="seg"){
             return;
         }
         Player.Instance.canMove=false;
@@ -32,12 +32,14 @@ public class Waterfall : MonoBehaviour
             }
         }
         body.Add(other.transform);
-        // Gathers up to segmentTotalNum-1 objects above the entry point, skipping empty cells
-        // rather than stopping.
+        // Gathers up to segmentTotalNum-1 segments or the companion above the entry point,
+        // stopping at the first cell that holds neither.
         for(int i=1;i<Player.Instance.segmentTotalNum;i++){
             Collider[] col=Physics.OverlapSphere(transform.position+new Vector3(0,i),0.1f);
-            if(col.Length!=0){
+            if(col.Length!=0 && (col[0].tag=="seg" || col[0].tag=="pet")){
                 body.Add(col[0].transform);
+            }else{
+                break;
             }
         }
         StartCoroutine(IDrop());

@@ -24,8 +24,11 @@ public class DialogueTests : SceneTest
         host.Wait(2);
         Assert.Equal(ui.outScreenPos, ui.remindPanel.position);
         Assert.True(player.canControl && tutorial != null);
-        host.Wait(2);
-        Assert.True(tutorial == null && talk == null);
+        Input.PressKey(KeyCode.S);
+        host.Wait(0.5f);
+        Input.PressKey(KeyCode.W);
+        host.Wait(1.5f);
+        Assert.True(tutorial == null && talk == null && player.canControl);
     }
 
     [Fact]
@@ -57,8 +60,13 @@ public class DialogueTests : SceneTest
         rescue.target = friend;
         Begin(Stage.Interface());
 
-        Press(KeyCode.W);
-        Assert.Same(friend, player.body[1]);
+        Input.PressKey(KeyCode.W);
+        host.Wait(6.5f);
+        Input.PressKey(KeyCode.S);
+        host.Wait(0.5f);
+        Input.PressKey(KeyCode.W);
+        host.Settle();
+        Assert.Equal(new Segment[] { red, friend }, player.body);
         Assert.Equal(1, friend.id);
         Assert.Equal(2, player.segmentTotalNum);
         Press(KeyCode.Q);
@@ -83,7 +91,7 @@ public class DialogueTests : SceneTest
         Assert.Equal(At(3, 1, 6), pet.transform.position);
         Assert.True(cage == null);
         Press(KeyCode.W);
-        Assert.Equal(2, pet.transform.position.x);
+        Assert.Equal(At(2, 1, 7), pet.transform.position);
         Assert.Same(pet, player.body[1]);
         Assert.Equal(1, pet.id);
         Assert.Equal(2, player.segmentTotalNum);

@@ -95,6 +95,8 @@ public class MenuTests : SceneTest
         Press(KeyCode.Q);
         Assert.Equal(1, first.color.a);
         Assert.Equal(0.5f, second.color.a);
+        Press(KeyCode.D);
+        Assert.Equal(1, second.color.a);
     }
 
     [Fact]

@@ -33,21 +33,56 @@ public class RideTests : SceneTest
         var red = Stage.Segment("Red", At(0, 1, 0), 0);
         var orange = Stage.Segment("Orange", At(3, 1, 0), 1);
         var yellow = Stage.Segment("Yellow", At(3, 2, 0), 2);
-        Ground(red, orange, yellow);
+        var player = Ground(red, orange, yellow);
+        player.canUseGun = true;
         var ui = Stage.Interface();
         var bubble = Stage.Bubble("Bubble", At(1, 1, 0), 1, 1);
+        var wide = Stage.Bubble("Wide", At(-1, 1, 0), 2);
         Begin(ui);
 
         Press(KeyCode.D);
         Assert.Equal("这个泡泡只接纳颜色一致的方块...", ui.remindText.text);
         Press(KeyCode.A);
         Assert.Equal(ui.outScreenPos, ui.remindPanel.position);
+        Press(KeyCode.F);
+        Assert.Equal(At(-1, 1, 0), wide.transform.position);
 
         Press(KeyCode.Q);
         Press(KeyCode.A);
         Press(KeyCode.A);
         Assert.Equal("大小不匹配...", ui.remindText.text);
         Assert.Equal(At(1, 1, 0), bubble.transform.position);
+
+        ui.remindText.text = "";
+        Press(KeyCode.Q);
+        Press(KeyCode.A);
+        Assert.Equal("大小不匹配...", ui.remindText.text);
+        Assert.Equal(At(-1, 1, 0), wide.transform.position);
+    }
+
+    [Fact]
+    public void BubbleAndElevatorTakeAStackOfThreeOfTheirWeight()
+    {
+        var red = Stage.Segment("Red", At(0, 1, 0), 0);
+        var orange = Stage.Segment("Orange", At(0, 2, 0), 1);
+        var yellow = Stage.Segment("Yellow", At(0, 3, 0), 2);
+        var low = Stage.Segment("Low", At(5, 1, 0), 0);
+        var middle = Stage.Segment("Middle", At(5, 2, 0), 1);
+        var top = Stage.Segment("Top", At(5, 3, 0), 2);
+        Ground(red, orange, yellow, low, middle, top);
+        Stage.Bubble("Bubble", At(0, 1, 1), 3);
+        var elevator = Stage.Pad<Elevator>("Elevator", At(5, 1, 1));
+        elevator.weight = 3;
+        elevator.height = 3;
+        elevator.floatTime = 1;
+        elevator.isFloatingUp = 1;
+        Begin();
+
+        Press(KeyCode.W);
+        Assert.Equal(At(0, 5, 1), yellow.transform.position);
+        Press(KeyCode.Q);
+        Press(KeyCode.W);
+        Assert.Equal(At(5, 6, 1), top.transform.position);
     }
 
     [Fact]
@@ -86,13 +121,21 @@ public class RideTests : SceneTest
     {
         var red = Stage.Segment("Red", At(0, 1, 10), 0);
         var yellow = Stage.Segment("Yellow", At(0, 2, 10), 2);
-        Ground(red, yellow);
+        var player = Ground(red, yellow, Stage.Segment("Orange", At(-2, 1, 11), 1));
+        player.canUseGun = true;
         Fall(At(0, 1, 11));
+        var branch = Stage.Block("Branch", At(0, 3, 11), Vector3.one);
         Begin();
 
+        Press(KeyCode.Q);
+        Press(KeyCode.D);
+        Press(KeyCode.F);
+        Assert.Equal(1, Assert.Single(Active("OrangeBullet")).transform.position.y);
+        Press(KeyCode.Q);
         Press(KeyCode.W);
         Assert.Equal(At(0, -1, 11), red.transform.position);
         Assert.Equal(At(0, 0, 11), yellow.transform.position);
+        Assert.Equal(At(0, 3, 11), branch.transform.position);
     }
 
     [Fact]
@@ -117,7 +160,7 @@ public class RideTests : SceneTest
     {
         var red = Stage.Segment("Red", At(0, 1, 0), 0);
         var orange = Stage.Segment("Orange", At(0, 2, 0), 1);
-        var player = Ground(red, orange);
+        var player = Ground(red, orange, Stage.Segment("Yellow", At(3, 1, 0), 2));
         Begin();
 
         Press(KeyCode.W);
@@ -127,6 +170,10 @@ public class RideTests : SceneTest
         Press(KeyCode.D);
         Press(KeyCode.E);
         Assert.Equal(At(2, 1, 1), Assert.Single(Active("Bubble")).transform.position);
+        Press(KeyCode.Q);
+        Press(KeyCode.E);
+        Assert.Equal(At(4, 1, 0), player.lastBubble.transform.position);
+        Assert.Equal(1, player.lastBubble.GetComponent<Cloud>().weight);
     }
 
     [Fact]
