@@ -45,18 +45,11 @@ public class Cloud : MonoBehaviour
             Collider[] col=Physics.OverlapSphere(transform.position+new Vector3(0,i),0.1f);
             if(col.Length!=0 && col[0].tag != "wall"){
                 body.Add(col[0].transform);
-                if(body.Count>weight){
-                    EventHandler.UpdateReminderText("大小不匹配...", hintTxtCol, 3);
-                    body.Clear();
-                    flag=true;
-                    Player.Instance.canMove=true;
-                    return;
-                }
             }else{
                 break;
             }
         }
-        if(body.Count<weight){
+        if(body.Count!=weight){
             EventHandler.UpdateReminderText("大小不匹配...", hintTxtCol, 3);
             body.Clear();
             flag=true;
