@@ -37,11 +37,7 @@ public static class Level
         Stage.Zone<StartEvent>("StartTalk", At(0, 1, 1), Vector3.one).tutorialScene = Stage.Thing("TutorialArea", At(1, 1, 1));
         Stage.Zone<FisrtSeeBurble>("BubbleTalk", At(0, 1, 6), Vector3.one);
         Stage.Bubble("Bubble", At(0, 1, 7), 1, 0);
-        var elevator = Stage.Pad<Elevator>("Elevator", At(2, 1, 7));
-        elevator.weight = 1;
-        elevator.height = 2;
-        elevator.floatTime = 1;
-        elevator.isFloatingUp = 1;
+        Stage.Elevator("Elevator", At(2, 1, 7), 1, 2);
         // Lies flat on the ground, clear of the cell centre that the stack probes.
         var plate = Stage.Zone<PressurePlate>("Plate", At(6, 0.65f, 5), At(0.2f, 0.3f, 0.2f));
         plate.targetDoor = door.transform;

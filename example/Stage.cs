@@ -84,6 +84,16 @@ public static class Stage
         return bubble;
     }
 
+    public static Elevator Elevator(string name, Vector3 position, int weight, int height)
+    {
+        var elevator = Pad<Elevator>(name, position);
+        elevator.weight = weight;
+        elevator.height = height;
+        elevator.floatTime = 1;
+        elevator.isFloatingUp = 1;
+        return elevator;
+    }
+
     /// <summary>The player with its segments, and one generator bubble prefab per stack height.</summary>
     public static Player Player(params Segment[] body)
     {

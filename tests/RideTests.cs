@@ -71,11 +71,7 @@ public class RideTests : SceneTest
         var top = Stage.Segment("Top", At(5, 3, 0), 2);
         Ground(red, orange, yellow, low, middle, top);
         Stage.Bubble("Bubble", At(0, 1, 1), 3);
-        var elevator = Stage.Pad<Elevator>("Elevator", At(5, 1, 1));
-        elevator.weight = 3;
-        elevator.height = 3;
-        elevator.floatTime = 1;
-        elevator.isFloatingUp = 1;
+        Stage.Elevator("Elevator", At(5, 1, 1), 3, 3);
         Begin();
 
         Press(KeyCode.W);
@@ -91,11 +87,7 @@ public class RideTests : SceneTest
         var red = Stage.Segment("Red", At(0, 1, 0), 0);
         Ground(red);
         var ui = Stage.Interface();
-        var elevator = Stage.Pad<Elevator>("Elevator", At(0, 1, 1));
-        elevator.weight = 1;
-        elevator.height = 2;
-        elevator.floatTime = 1;
-        elevator.isFloatingUp = 1;
+        var elevator = Stage.Elevator("Elevator", At(0, 1, 1), 1, 2);
         var door = Stage.Block("Door", At(0, 3, 1), Vector3.one);
         Begin(ui);
 
