@@ -35,7 +35,7 @@ public static class Level
         Stage.CameraRig(red.transform.position);
 
         Stage.Zone<StartEvent>("StartTalk", At(0, 1, 1), Vector3.one).tutorialScene = Stage.Thing("TutorialArea", At(1, 1, 1));
-        Stage.Zone<FisrtSeeBurble>("BubbleTalk", At(0, 1, 6), Vector3.one);
+        Stage.Zone<FirstSeeBubble>("BubbleTalk", At(0, 1, 6), Vector3.one);
         Stage.Bubble("Bubble", At(0, 1, 7), 1, 0);
         Stage.Elevator("Elevator", At(2, 1, 7), 1, 2);
         // Lies flat on the ground, clear of the cell centre that the stack probes.

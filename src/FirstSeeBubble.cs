@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class FisrtSeeBurble : MonoBehaviour
+public class FirstSeeBubble : MonoBehaviour
 {
     public Color myCol;
     private void OnTriggerEnter(Collider other)
