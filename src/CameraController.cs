@@ -18,7 +18,7 @@ public class CameraController : MonoBehaviour
     public float minimumVert;
     public float maximumVert;
 
-    private Vector3 originalangel;
+    private Vector3 originalAngles;
 
     private float rotationX = 0;
     private float rotationY = 0;
@@ -29,7 +29,7 @@ public class CameraController : MonoBehaviour
     {
         // The parent is used as the pivot, so this object must have a parent.
         target = transform.parent.transform;
-        originalangel = transform.localEulerAngles;
+        originalAngles = transform.localEulerAngles;
     }
 
     // Update is called once per frame
@@ -54,7 +54,7 @@ public class CameraController : MonoBehaviour
         if(Input.GetMouseButtonUp(1))
         {
             // Only the angles reset here; rotationX keeps its value into the next drag.
-            transform.localEulerAngles = originalangel;
+            transform.localEulerAngles = originalAngles;
         }
     }
 

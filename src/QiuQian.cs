@@ -8,14 +8,14 @@ public class QiuQian : MonoBehaviour
     public float time;
     public float flyHeight=20f;
     public float flyT=2f;
-    Vector3 oir;
+    Vector3 originalAngles;
 
     void Start(){
-        oir=transform.localEulerAngles;
+        originalAngles=transform.localEulerAngles;
     }
     void Update()
     {
         time+=Time.deltaTime;
-        transform.localEulerAngles=oir+new Vector3(flyHeight*Mathf.Sin(flyT*time),0,0);
+        transform.localEulerAngles=originalAngles+new Vector3(flyHeight*Mathf.Sin(flyT*time),0,0);
     }
 }
