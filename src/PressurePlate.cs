@@ -16,7 +16,7 @@ public class PressurePlate : MonoBehaviour
     public float doorSwitchTime;
     public bool isPressed;
     public Color hintTxtCol = Color.black;
-    int flag;
+    int hintShown;
 
     private void OnTriggerEnter(Collider other) {
         if(other.tag!="seg" || isPressed){
@@ -24,11 +24,11 @@ public class PressurePlate : MonoBehaviour
         }
         if(other.GetComponent<Segment>().id!=targetId){
             EventHandler.UpdateReminderText("换个颜色在底下试试？", hintTxtCol, 3);
-            flag=1;
+            hintShown=1;
         }else if(Physics.OverlapSphere(transform.position+new Vector3(0,targetWeight-1,0),0.1f).Length==0 
         || Physics.OverlapSphere(transform.position+new Vector3(0,targetWeight,0),0.1f).Length!=0){
             EventHandler.UpdateReminderText("重量不匹配...", hintTxtCol, 3);
-            flag=2;
+            hintShown=2;
         }else{
             StartCoroutine(Press(doorOpenDirection,0.5f));
             // Set at once so re-entry during the delayed slide cannot start a second press.
@@ -39,8 +39,8 @@ public class PressurePlate : MonoBehaviour
         if(other.tag!="seg"){
             return;
         }
-        // flag is never reset, so once any hint has shown every later exit hides the text.
-        if(flag!=0){
+        // hintShown is never reset, so once any hint has shown every later exit hides the text.
+        if(hintShown!=0){
             EventHandler.HideReminderText();
         }
     }
