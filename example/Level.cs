@@ -38,14 +38,8 @@ public static class Level
         Stage.Zone<FirstSeeBubble>("BubbleTalk", At(0, 1, 6), Vector3.one);
         Stage.Bubble("Bubble", At(0, 1, 7), 1, 0);
         Stage.Elevator("Elevator", At(2, 1, 7), 1, 2);
-        // Lies flat on the ground, clear of the cell centre that the stack probes.
-        var plate = Stage.Zone<PressurePlate>("Plate", At(6, 0.65f, 5), At(0.2f, 0.3f, 0.2f));
-        plate.targetDoor = door.transform;
-        plate.targetWeight = 2;
-        plate.doorSwitchTime = 1;
-        var waterfall = Stage.Pad<Waterfall>("Waterfall", At(10, 1, 5));
-        waterfall.height = 2;
-        waterfall.dropTime = 0.5f;
+        Stage.Plate("Plate", At(6, 1, 5), door);
+        Stage.Waterfall("Waterfall", At(10, 1, 5));
 
         var rescue = Stage.Zone<RescueFriend>("FriendTalk", At(1, 1, 4), Vector3.one);
         rescue.gameObject.AddComponent<Rigidbody>();

@@ -94,6 +94,24 @@ public static class Stage
         return elevator;
     }
 
+    /// <summary>A plate for a stack two high on the cell, lying flat clear of the centre that the stack probes.</summary>
+    public static PressurePlate Plate(string name, Vector3 cell, GameObject door)
+    {
+        var plate = Zone<PressurePlate>(name, cell - new Vector3(0, 0.35f, 0), new Vector3(0.2f, 0.3f, 0.2f));
+        plate.targetDoor = door.transform;
+        plate.targetWeight = 2;
+        plate.doorSwitchTime = 1;
+        return plate;
+    }
+
+    public static Waterfall Waterfall(string name, Vector3 position)
+    {
+        var waterfall = Pad<Waterfall>(name, position);
+        waterfall.height = 2;
+        waterfall.dropTime = 0.5f;
+        return waterfall;
+    }
+
     /// <summary>The player with its segments, and one generator bubble prefab per stack height.</summary>
     public static Player Player(params Segment[] body)
     {

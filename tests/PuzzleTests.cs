@@ -3,15 +3,6 @@ using Xunit;
 
 public class PuzzleTests : SceneTest
 {
-    static PressurePlate Plate(Vector3 cell, GameObject door)
-    {
-        var plate = Stage.Zone<PressurePlate>("Plate", cell - At(0, 0.35f, 0), At(0.2f, 0.3f, 0.2f));
-        plate.targetDoor = door.transform;
-        plate.targetWeight = 2;
-        plate.doorSwitchTime = 1;
-        return plate;
-    }
-
     [Fact]
     public void PlateUnderTheRightStackSlidesTheDoorAwayOnce()
     {
@@ -20,7 +11,7 @@ public class PuzzleTests : SceneTest
         Ground(red, yellow);
         var ui = Stage.Interface();
         var door = Stage.Block("Door", At(5, 1, 5), Vector3.one);
-        var plate = Plate(At(0, 1, 1), door);
+        var plate = Stage.Plate("Plate", At(0, 1, 1), door);
         Begin(ui);
 
         Input.PressKey(KeyCode.W);
@@ -46,8 +37,8 @@ public class PuzzleTests : SceneTest
         Ground(red, orange, yellow);
         var ui = Stage.Interface();
         var door = Stage.Block("Door", At(5, 1, 5), Vector3.one);
-        Plate(At(1, 1, 0), door).targetWeight = 3;
-        Plate(At(-1, 1, 0), door).targetWeight = 1;
+        Stage.Plate("Plate", At(1, 1, 0), door).targetWeight = 3;
+        Stage.Plate("Plate", At(-1, 1, 0), door).targetWeight = 1;
         Begin(ui);
 
         Press(KeyCode.A);

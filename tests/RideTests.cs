@@ -100,14 +100,6 @@ public class RideTests : SceneTest
         Assert.Equal(-1, elevator.isFloatingUp);
     }
 
-    static Waterfall Fall(Vector3 position)
-    {
-        var waterfall = Stage.Pad<Waterfall>("Waterfall", position);
-        waterfall.height = 2;
-        waterfall.dropTime = 0.5f;
-        return waterfall;
-    }
-
     [Fact]
     public void WaterfallDropsTheStackKeptStacked()
     {
@@ -115,7 +107,7 @@ public class RideTests : SceneTest
         var yellow = Stage.Segment("Yellow", At(0, 2, 10), 2);
         var player = Ground(red, yellow, Stage.Segment("Orange", At(-2, 1, 11), 1));
         player.canUseGun = true;
-        Fall(At(0, 1, 11));
+        Stage.Waterfall("Waterfall", At(0, 1, 11));
         var branch = Stage.Block("Branch", At(0, 3, 11), Vector3.one);
         Begin();
 
@@ -136,7 +128,7 @@ public class RideTests : SceneTest
         var red = Stage.Segment("Red", At(0, 1, 10), 0);
         Ground(red);
         var ui = Stage.Interface();
-        Fall(At(0, 1, 11));
+        Stage.Waterfall("Waterfall", At(0, 1, 11));
         Stage.Block("Rock", At(0, -1, 11), Vector3.one, "Untagged");
         Begin(ui);
 
